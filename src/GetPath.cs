@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class GetPath : MonoBehaviour {
+
+    public Transform[] Path;
+    bool once;
+    public int laner;
+    void Start()
+    {
+    }
+
+        /// <summary>
+        /// Draws the Path transforms as an iTween curve, only in the editor.
+        /// </summary>
+        void OnDrawGizmos()
+    {
+        iTween.DrawPath(Path);
+    }
+    public MotionPath mypath;
+
+
+}

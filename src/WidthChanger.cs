@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class WidthChanger : MonoBehaviour {
+    public float TargetVal;
+    public float currentVal;
+    private RectTransform rt;
+    // Use this for initialization
+    void Start () {
+		
+	}
+    /// <summary>
+    /// Reads the current width on every enable, so the resize starts from the actual size.
+    /// </summary>
+    void OnEnable()
+    {
+        rt = GetComponent(typeof(RectTransform)) as RectTransform;
+        currentVal = rt.sizeDelta.x;
+    }
+    // Update is called once per frame
+    void Update () {
+		// Unscaled time keeps it animating while the game is paused. Within 3 units it snaps to
+		// the target and stops.
+		if(Mathf.Abs(currentVal - TargetVal) > 3f)
+        {
+            currentVal = Mathf.Lerp(currentVal, TargetVal, Time.unscaledDeltaTime * 20);
+        }
+        else
+        {
+            currentVal = TargetVal;
+            rt.sizeDelta = new Vector2(currentVal, rt.sizeDelta.y);
+            this.enabled = false;
+        }
+        rt.sizeDelta = new Vector2(currentVal, rt.sizeDelta.y);
+    }
+}
