@@ -330,12 +330,14 @@ public class MenuEngine : MonoBehaviour
 			}
 			else
 			{
-				// Puts back the preview color that ColorBuy applied when funds were short.
+				// Puts back the preview color that ColorBuy applied when funds were short, and closes
+				// the insufficient funds notice.
 				if (coloring == true)
 				{
 					orjMat.color = OrjinColor;
 					coloring = false;
 				}				
+				insfunds.SetActive(false);
 				popped = false;
 			}
 		}

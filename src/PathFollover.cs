@@ -183,6 +183,13 @@ public class PathFollover : MonoBehaviour {
     }
 
     void InputCalculator() {
+        // "Vertical" above 0 is throttle, below 0 brakes; "Horizontal" steers unless SteerCover
+        // is pushing the car back onto the road.
+        float vertical = Input.GetAxis("Vertical");
+        MotorInput = Mathf.Clamp01(vertical);
+        brakeInput = Mathf.Clamp(vertical, -1, 0);
+        if (!SteerCover)
+            steerInput = Mathf.Clamp(Input.GetAxis("Horizontal"), -1, 1);
     }
 
     void CalculateGearLimits() {
@@ -247,7 +254,7 @@ public class PathFollover : MonoBehaviour {
             if (rengine.CurrentRoad != null) {
                 
                 myPath = rengine.CurrentRoad.GetComponent<GetPath>().Path;
-                laner = rengine.NextRoad.gameObject.GetComponent<GetPath>().laner;
+                laner = rengine.CurrentRoad.GetComponent<GetPath>().laner;
             }
 
         }else {

@@ -25,6 +25,18 @@ public class RewardAd : MonoBehaviour {
 		rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
 	}
 	
+	// The video service outlives the scene, so a destroyed RewardAd stops listening to it.
+	void OnDestroy ()
+	{
+		rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+		rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+		rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+		rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+		rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+		rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+	}
+
 	/// <summary>
 	/// If no video has loaded, nothing happens, though tip is still overwritten.
 	/// </summary>

@@ -1,0 +1,55 @@
+// Replacement for the iTween plug-in's path helpers: a Catmull-Rom curve through a path's points.
+using UnityEngine;
+
+public class iTween
+{
+    static Vector3[] Padded(Transform[] path)
+    {
+        // The end points are repeated so that the curve starts and ends on them.
+        Vector3[] pts = new Vector3[path.Length + 2];
+        for (int i = 0; i < path.Length; i++) pts[i + 1] = path[i].position;
+        pts[0] = pts[1];
+        pts[pts.Length - 1] = pts[pts.Length - 2];
+        return pts;
+    }
+
+    static Vector3 Interpolate(Vector3[] pts, float t)
+    {
+        int sections = pts.Length - 3;
+        if (sections < 1) return pts[1];
+        t = Mathf.Clamp01(t);
+        int i = Mathf.Min(Mathf.FloorToInt(t * sections), sections - 1);
+        float u = t * sections - i;
+        Vector3 a = pts[i], b = pts[i + 1], c = pts[i + 2], d = pts[i + 3];
+        return .5f * ((-a + 3f * b - 3f * c + d) * (u * u * u) + (2f * a - 5f * b + 4f * c - d) * (u * u) + (-a + c) * u + 2f * b);
+    }
+
+    public static Vector3 PointOnPath(Transform[] path, float percent)
+    {
+        return Interpolate(Padded(path), percent);
+    }
+
+    public static float PathLength(Transform[] path)
+    {
+        Vector3[] pts = Padded(path);
+        int samples = path.Length * 20;
+        float length = 0;
+        Vector3 prev = Interpolate(pts, 0);
+        for (int i = 1; i <= samples; i++)
+        {
+            Vector3 p = Interpolate(pts, (float)i / samples);
+            length += Vector3.Distance(prev, p);
+            prev = p;
+        }
+        return length;
+    }
+
+    public static void PutOnPath(GameObject target, Transform[] path, float percent)
+    {
+        target.transform.position = PointOnPath(path, percent);
+    }
+
+    // Editor gizmos: nothing is drawn here.
+    public static void DrawPath(Transform[] path) { }
+    public static void DrawLine(Transform[] line) { }
+}
