@@ -54,10 +54,14 @@ public class DriveTests
         Do("axis Vertical 0.5", "axis Horizontal 1", "wait 0.5");
         Assert.True(car.transform.position.x > 0.5f);
         Assert.Equal(120, Obj("SteeringWheel").transform.localEulerAngles.z, 1.0);
-        Do("wait 3");
-        Assert.True(car.SteerCover || car.transform.position.x < 5);
-        Do("axis Horizontal 0", "wait 2");
-        Assert.InRange(car.transform.position.x, -5, 5);
+        float widest = 0;
+        for (int i = 0; i < 180; i++)
+        {
+            Do("wait 0.0167");
+            widest = Mathf.Max(widest, car.transform.position.x);
+        }
+        Assert.Equal(-1, car.KacmaYonu);
+        Assert.InRange(widest, 3, 7.5f);
     }
 
     [Fact]
@@ -176,10 +180,12 @@ public class DriveTests
         Assert.Equal(("Dead Air FM", "Searching..."), (Text("RadioName"), Text("SongName")));
         Do("wait 14.5");
         Assert.Equal("Night FM", Text("RadioName"));
-        Do("tap PrevStation", "tap PrevStation");
+        Do("tap NextStation");
         Assert.Equal("Highway FM", Text("RadioName"));
+        Do("tap PrevStation");
+        Assert.Equal("Night FM", Text("RadioName"));
         Do("tap HudToggle", "slide Volume 0.3");
-        Assert.Equal(0.3f, Get<AudioSource>("Station0").volume);
+        Assert.Equal(0.3f, Get<AudioSource>("Station2").volume);
         Assert.True(PlayerPrefs.GetFloat("RHour") > 3);
     }
 

@@ -22,6 +22,7 @@ static class Play
         {
             if (value is int i) PlayerPrefs.SetInt(key, i);
             else if (value is float f) PlayerPrefs.SetFloat(key, f);
+            else if (value is Color c) PlayerPrefsX.SetColor(key, c);
             else PlayerPrefs.SetString(key, (string)value);
         }
         PlayerPrefs.Save();
