@@ -60,8 +60,11 @@ public class DriveTests
             Do("wait 0.0167");
             widest = Mathf.Max(widest, car.transform.position.x);
         }
+        // The first segment's edge is set by its own lane count.
+        int lanes = Road.CurrentRoad.GetComponent<GetPath>().laner;
+        float edge = lanes == 4 ? 6.75f : lanes == 3 ? 5 : 3;
         Assert.Equal(-1, car.KacmaYonu);
-        Assert.InRange(widest, 3, 7.5f);
+        Assert.InRange(widest, edge, edge + 0.5f);
     }
 
     [Fact]

@@ -218,6 +218,9 @@ public class MenuTests
         Do("wait 0.1", "tap VideoPoint");
         Assert.Equal((1, "1"), (PlayerPrefs.GetInt("Budget"), Text("PlayerPoints")));
         Assert.Equal(1, PlayerPrefs.GetInt("Dias"));
+
+        Do("tap SpecialCheck", "tap StartButton", "wait 0.5", "tap PauseButton", "tap WatchVideo");
+        Assert.Equal((2, "2"), (PlayerPrefs.GetInt("Dias"), Text("PauseDiamonds")));
     }
 
     [Fact]

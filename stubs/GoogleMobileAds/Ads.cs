@@ -82,20 +82,21 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         public event EventHandler<EventArgs> OnAdLoaded;
-        public bool Destroyed { get; private set; }
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) { AdAnswers.Load(() => OnAdLoaded?.Invoke(this, EventArgs.Empty), e => { }); }
-        public void Destroy() { Destroyed = true; }
+        public void Destroy() { }
     }
 
-    public class InterstitialAd
+    /// <summary>A full-screen ad: loaded once, shown once, then it must be loaded again.</summary>
+    public abstract class FullScreenAd
     {
         bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public InterstitialAd(string adUnitId) { }
-        public void LoadAd(AdRequest request) { AdAnswers.Load(Loaded, e => OnAdFailedToLoad?.Invoke(this, e)); }
-        void Loaded() { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); }
+        protected void Load()
+        {
+            AdAnswers.Load(() => { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); }, e => OnAdFailedToLoad?.Invoke(this, e));
+        }
         public bool IsLoaded() { return loaded; }
         public void Show()
         {
@@ -104,32 +105,29 @@ namespace GoogleMobileAds.Api
             AdAnswers.Later(() =>
             {
                 OnAdOpening?.Invoke(this, EventArgs.Empty);
+                Played();
                 OnAdClosed?.Invoke(this, EventArgs.Empty);
             });
         }
+        protected virtual void Played() { }
     }
 
-    public class RewardBasedVideoAd
+    public class InterstitialAd : FullScreenAd
     {
-        bool loaded;
+        public InterstitialAd(string adUnitId) { }
+        public void LoadAd(AdRequest request) { Load(); }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
+    {
         public static RewardBasedVideoAd Instance { get { AdAnswers a = AdAnswers.Get(); return a.video ?? (a.video = new RewardBasedVideoAd()); } }
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public void LoadAd(AdRequest request, string adUnitId) { AdAnswers.Load(Loaded, e => OnAdFailedToLoad?.Invoke(this, e)); }
-        void Loaded() { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); }
-        public bool IsLoaded() { return loaded; }
-        public void Show()
+        public void LoadAd(AdRequest request, string adUnitId) { Load(); }
+        protected override void Played()
         {
-            if (!loaded) return;
-            loaded = false;
-            AdAnswers.Later(() =>
-            {
-                OnAdOpening?.Invoke(this, EventArgs.Empty);
-                OnAdStarted?.Invoke(this, EventArgs.Empty);
-                OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
-                OnAdClosed?.Invoke(this, EventArgs.Empty);
-            });
+            OnAdStarted?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
         }
     }
 }
