@@ -16,7 +16,7 @@ public class OrbitCamera : MonoBehaviour {
 		if (Work && Input.GetMouseButton(0))
 		{
 			mouseX += Input.GetAxis("Mouse X") * xSpeed;
-			mouseY = Mathf.Clamp(mouseY - Input.GetAxis("Mouse Y") * ySpeed, -10, 80);
+			mouseY -= Input.GetAxis("Mouse Y") * ySpeed;
 		}
 		transform.position = target.position + Quaternion.Euler(mouseY, mouseX, 0) * new Vector3(0, 0, -distance);
 		transform.LookAt(target);
