@@ -1,9 +1,6 @@
 using System;
-using System.IO;
-using Crosstales.Radio;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 
 /// <summary>

@@ -6,12 +6,12 @@ public class MotionPath : MonoBehaviour
 {
     public Transform[] controlPoints;
 
-    public float length { get { return iTween.PathLength(controlPoints); } }
+    const int samples = 100;
 
-    // The curve's percent at which the given fraction of its length is reached.
-    float PercentAt(float uv)
+    // The curve's length from its start to each of its sample points, so that the length and
+    // the even-speed walk come from the same measure.
+    float[] Run()
     {
-        const int samples = 100;
         float[] run = new float[samples + 1];
         Vector3 prev = iTween.PointOnPath(controlPoints, 0);
         for (int i = 1; i <= samples; i++)
@@ -20,6 +20,15 @@ public class MotionPath : MonoBehaviour
             run[i] = run[i - 1] + Vector3.Distance(prev, p);
             prev = p;
         }
+        return run;
+    }
+
+    public float length { get { return Run()[samples]; } }
+
+    // The curve's percent at which the given fraction of its length is reached.
+    float PercentAt(float uv)
+    {
+        float[] run = Run();
         float goal = Mathf.Clamp01(uv) * run[samples];
         for (int i = 1; i <= samples; i++)
             if (run[i] >= goal)
