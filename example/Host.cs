@@ -48,8 +48,8 @@ public static class Host
         {
             case "wait": Wait(Number(arg)); return "";
             case "tap": Tap(Named(arg)); break;
-            case "hold": Named(arg).GetComponent<HoldControl>().down.Invoke(); break;
-            case "release": Named(arg).GetComponent<HoldControl>().up.Invoke(); break;
+            case "hold": Run(Named(arg).GetComponent<HoldControl>().down); break;
+            case "release": Run(Named(arg).GetComponent<HoldControl>().up); break;
             case "key": Input.PressKey(arg); break;
             case "axis": Input.SetAxis(two[0], Number(two[1])); return "";
             case "drag": Input.Drag(Number(two[0]), Number(two[1])); break;
@@ -75,7 +75,14 @@ public static class Host
             return;
         }
         Image image = g.GetComponent<Image>();
-        if (b.enabled && b.interactable && (image == null || image.raycastTarget)) b.onClick.Invoke();
+        if (b.enabled && b.interactable && (image == null || image.raycastTarget)) Run(b.onClick);
+    }
+
+    /// <summary>Runs an input event's handlers as the event system does: an exception is printed and the frame goes on.</summary>
+    static void Run(UnityEvent e)
+    {
+        try { e.Invoke(); }
+        catch (Exception ex) { Console.WriteLine(ex); }
     }
 
     static string Show()

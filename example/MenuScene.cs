@@ -219,7 +219,7 @@ public static partial class Scenes
             roof.AnaMentese = Go("MainHinge", car.transform, 0, 1.2f, -1.2f).transform;
             roof.ToplamaMentese = Go("FoldHinge", roof.AnaMentese, 0, 0, 0.3f).transform;
         }
-        else if (i != 7)
+        else
         {
             SunRoof roof = car.AddComponent<SunRoof>();
             roof.Glass = Go("RoofGlass", car.transform, 0, 1.4f, 0.3f).transform;

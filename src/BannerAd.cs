@@ -39,7 +39,8 @@ public class BannerAd : MonoBehaviour
 
     public void DestroyBanner()
     {
-        bannerView.Destroy();
+        if (bannerView != null)
+            bannerView.Destroy();
         HasAd = false;
     }
 

@@ -611,7 +611,7 @@ public class MenuEngine : MonoBehaviour
 		}		
 	}
 	/// <summary>
-	/// A value of 1 confirms the purchase, taking 2000 points and saving colkey; anything else puts
+	/// A value of 1 confirms the purchase, taking 2000 points and saving colkey and the color as carcol; anything else puts
 	/// back the color from before the preview.
 	/// </summary>
 	public void buycancelcolor(int st)
@@ -624,6 +624,7 @@ public class MenuEngine : MonoBehaviour
 			// The changer's first child is hidden once the color has been bought.
 			Cchanger.transform.GetChild(0).gameObject.SetActive(false);
 			PlayerPrefs.SetInt(colkey, 1);
+			PlayerPrefsX.SetColor("carcol", orjMat.color);
 		}
 		else
 		{

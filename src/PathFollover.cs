@@ -570,6 +570,7 @@ public class PathFollover : MonoBehaviour {
         if (collision.gameObject.GetComponent<AIC>() || collision.gameObject.tag == "AccidentZone")
         {
             print(collision.gameObject.name);
+            GameObject.Find("Canvas").GetComponent<PointCollector>().Collided(collision.gameObject);
 
             ImpactSound.Play();
             if (MinSpeed != 10)

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Counts a dangerous pass each time the player overtakes an active traffic car closer to it
-/// sideways than PassDistance: "Pass" goes up by one and PassPoint points are earned.
+/// sideways than PassDistance: "Pass" goes up by one and PassPoint points are earned. A car that
+/// the player's car collides with is no pass.
 /// </summary>
 public class PointCollector : MonoBehaviour {
 
@@ -12,6 +13,7 @@ public class PointCollector : MonoBehaviour {
 	RoadEngine rengine;
 	Transform player;
 	float[] lastAhead;
+	GameObject hitCar;
 
 	void Start () {
 		rengine = GameObject.Find("RoadEngine").GetComponent<RoadEngine>();
@@ -31,14 +33,22 @@ public class PointCollector : MonoBehaviour {
 			Vector3 rel = player.InverseTransformPoint(rengine.TrafficCars[i].transform.GetChild(0).position);
 			// A pass is the car going from just ahead to behind; a jump of the road or a recycled
 			// car moves it further than that in one frame.
-			if (lastAhead[i] > 0 && lastAhead[i] < PassDistance && rel.z <= 0 && Mathf.Abs(rel.x) < PassDistance)
+			if (lastAhead[i] > 0 && lastAhead[i] < PassDistance && rel.z <= 0 && Mathf.Abs(rel.x) < PassDistance && rengine.TrafficCars[i] != hitCar)
 			{
 				PlayerPrefs.SetInt("Pass", PlayerPrefs.GetInt("Pass") + 1);
 				totalPoint += PassPoint;
 				PlayerPrefs.SetInt("PointTotal", PlayerPrefs.GetInt("PointTotal") + PassPoint);
 				PlayerPrefs.SetInt("Budget", PlayerPrefs.GetInt("Budget") + PassPoint);
 			}
+			if (rel.z <= 0 && rengine.TrafficCars[i] == hitCar)
+				hitCar = null;
 			lastAhead[i] = rel.z;
 		}
+	}
+
+	/// <summary>Told by the player's car what it has hit; that car's overtake is not counted.</summary>
+	public void Collided(GameObject car)
+	{
+		hitCar = car;
 	}
 }

@@ -5,11 +5,12 @@ public class iTween
 {
     static Vector3[] Padded(Transform[] path)
     {
-        // The end points are repeated so that the curve starts and ends on them.
+        // The first and last sections are continued one step so that the curve starts and ends
+        // on the end points and goes on past them.
         Vector3[] pts = new Vector3[path.Length + 2];
         for (int i = 0; i < path.Length; i++) pts[i + 1] = path[i].position;
-        pts[0] = pts[1];
-        pts[pts.Length - 1] = pts[pts.Length - 2];
+        pts[0] = 2f * pts[1] - pts[2];
+        pts[pts.Length - 1] = 2f * pts[pts.Length - 2] - pts[pts.Length - 3];
         return pts;
     }
 
@@ -17,8 +18,8 @@ public class iTween
     {
         int sections = pts.Length - 3;
         if (sections < 1) return pts[1];
-        t = Mathf.Clamp01(t);
-        int i = Mathf.Min(Mathf.FloorToInt(t * sections), sections - 1);
+        // Below 0 or above 1 the first or last section goes on past the path's ends.
+        int i = Mathf.Clamp(Mathf.FloorToInt(t * sections), 0, sections - 1);
         float u = t * sections - i;
         Vector3 a = pts[i], b = pts[i + 1], c = pts[i + 2], d = pts[i + 3];
         return .5f * ((-a + 3f * b - 3f * c + d) * (u * u * u) + (2f * a - 5f * b + 4f * c - d) * (u * u) + (-a + c) * u + 2f * b);

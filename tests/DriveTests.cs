@@ -100,6 +100,10 @@ public class DriveTests
         AIC behind = cars.First(a => cars.Count(b => b.LaneOffset == a.LaneOffset) > 1);
         AIC ahead = cars.First(b => b != behind && b.LaneOffset == behind.LaneOffset);
         ahead.percent = behind.percent + 5 / iTween.PathLength(behind.Path);
+        AIC waiting = cars.First(a => a != behind && a != ahead && a.gameObject.activeSelf);
+        waiting.myRoad = Road.NextRoad.GetComponent<GetPath>();
+        waiting.Path = waiting.myRoad.Path;
+        waiting.percent = 1;
         Do("wait 0.1");
         Assert.True(behind.ug.HaveAiInFront);
         Do("wait 0.5");
@@ -108,6 +112,8 @@ public class DriveTests
 
         Road.ChangeRoad();
         Do("wait 0.1");
+        Assert.Same(Road.NextRoad, waiting.myRoad.transform);
+        Assert.InRange(waiting.percent, 0.001f, 0.1f);
         Assert.All(cars.Where(a => a.gameObject.activeSelf), a => Assert.NotSame(Road.PreviousRoad, a.myRoad.transform));
         Assert.Contains(cars, a => !a.myPlate.text.StartsWith("34 AB"));
         Assert.All(cars, a => Assert.Matches("^\\d\\d [A-Z]{2} \\d{3}$", a.myPlate.text));
@@ -183,6 +189,8 @@ public class DriveTests
         Assert.Equal(("Dead Air FM", "Searching..."), (Text("RadioName"), Text("SongName")));
         Do("wait 14.5");
         Assert.Equal("Night FM", Text("RadioName"));
+        Do("wait 1.1");
+        Assert.False(Get<HudnRadio>("PlayerCar").radioParaSound.isPlaying);
         Do("tap NextStation");
         Assert.Equal("Highway FM", Text("RadioName"));
         Do("tap PrevStation");
@@ -217,7 +225,7 @@ public class DriveTests
         Car.Speed = 150;
         Do("wait 3");
         Assert.True(Shown("CrashScreen"));
-        Assert.Equal((0f, "1"), (Time.timeScale, Text("CrashDiamonds")));
+        Assert.Equal((0f, "1", 0, 0), (Time.timeScale, Text("CrashDiamonds"), PlayerPrefs.GetInt("Pass"), Get<PointCollector>("Canvas").totalPoint));
         Assert.False(PlayerPrefs.HasKey("drived"));
         Do("wait 2");
         Assert.True(Get<Button>("ContinueWithDiamond").interactable);
@@ -231,6 +239,8 @@ public class DriveTests
         Assert.True(Shown("CrashScreen"));
         Assert.False(Get<Button>("ContinueWithDiamond").interactable);
         Assert.Equal(Color.gray, Get<Text>("ContinueText").color);
+        Assert.DoesNotContain("Exception", Printed(() => Do("tap CrashMenu", "wait 1")));
+        Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
     [Fact]

@@ -76,10 +76,12 @@ public class MenuTests
         Launch(("Car0", 1), ("Budget", 2500), ("White", 1), ("Black", 1));
         Material car = Get<ColorChanger>("Red").Araba;
         Assert.True(Shown("RedLock") && !Shown("WhiteLock"));
+        Do("tap White");
+        Assert.Equal((Color.white, Color.white), (car.color, PlayerPrefsX.GetColor("carcol")));
         Do("tap Red");
         Assert.Equal((Color.red, Color.red), (car.color, Get<Image>("ColorPop").color));
         Do("tap ColorNo");
-        Assert.Equal(Color.black, car.color);
+        Assert.Equal(Color.white, car.color);
         Assert.False(Shown("ColorPop"));
 
         Do("tap Red", "tap ColorYes");
@@ -93,11 +95,8 @@ public class MenuTests
         Assert.Equal(Color.red, car.color);
         Assert.False(Shown("InsufficientFunds"));
 
-        Do("tap White");
-        Assert.Equal(Color.white, car.color);
-        Assert.Equal(Color.white, PlayerPrefsX.GetColor("carcol"));
         Do("tap SpecialCheck", "tap StartButton", "wait 0.5");
-        Assert.Equal(Color.white, Get<colorloader>("PlayerCar").InCarColor.color);
+        Assert.Equal(Color.red, Get<colorloader>("PlayerCar").InCarColor.color);
     }
 
     [Fact]

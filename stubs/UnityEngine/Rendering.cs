@@ -112,7 +112,9 @@ namespace UnityEngine
         internal static readonly List<AudioSource> playing = new List<AudioSource>();
         float played;
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
+        float level = 1;
+        public float pitch = 1;
+        public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
         public bool loop;
         public bool isPlaying { get { return playing.Contains(this); } }
 
