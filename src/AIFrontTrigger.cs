@@ -55,10 +55,11 @@ public class AIFrontTrigger : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		if(!other.isTrigger && other.transform.parent != null && other.transform.root.gameObject.GetComponent<AIC>()){
-			AiCar = other.transform.root.gameObject.GetComponent<AIC>();
+			AIC car = other.transform.root.gameObject.GetComponent<AIC>();
 			// An AI car counts only if it is further along the same road or already on the next
 			// road.
-			if((AiCar.myRoad == myPar.myRoad && AiCar.percent > myPar.percent) || (AiCar.myRoad == myPar.rengine.NextRoad)){
+			if((car.myRoad == myPar.myRoad && car.percent > myPar.percent) || (car.myRoad == myPar.rengine.NextRoad)){
+				AiCar = car;
 				HaveAiInFront = true;
 				stoping = true;
 				AiCar.Cekil();

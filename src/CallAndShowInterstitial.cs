@@ -73,6 +73,20 @@ public class CallAndShowInterstitial : MonoBehaviour
         Inters.LoadAd(request);
     }
 
+    // The ad outlives this object, so it is released with it and no late answer reaches it.
+    void OnDestroy()
+    {
+        if (Inters != null)
+        {
+            Inters.OnAdLoaded -= HandleOnAdLoaded;
+            Inters.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
+            Inters.OnAdOpening -= HandleOnAdOpened;
+            Inters.OnAdClosed -= HandleOnAdClosed;
+            Inters.OnAdLeavingApplication -= HandleOnAdLeavingApplication;
+            Inters.Destroy();
+        }
+    }
+
     public void HandleOnAdLoaded(object sender, System.EventArgs args)
     {
         print("HandleAdLoaded event received");

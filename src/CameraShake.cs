@@ -18,8 +18,7 @@ public class CameraShake : MonoBehaviour
     Vector3 randompos;
     public float worktime;
     /// <summary>
-    /// The rest position is captured here, so the camera must already be assigned when this
-    /// component is enabled.
+    /// The rest position is captured here, or in Update when the main camera is taken.
     /// </summary>
     void OnEnable()
     {
@@ -42,15 +41,16 @@ public class CameraShake : MonoBehaviour
         if (camTransform == null && Camera.main != null)
         {
             camTransform = camTransform = Camera.main.transform;
+            originalPos = camTransform.localPosition;
         }
 
-        // worktime bounds the whole effect; once it runs out the component disables itself after
-        // this frame.
+        // worktime bounds the whole effect; once it runs out the shake ends, the camera is put back
+        // at rest and the component disables itself after this frame.
         if (worktime > 0)
         {
             worktime -= Time.deltaTime;
         }
-        else { this.enabled = false; }
+        else { this.enabled = false; shakeDuration = 0; camTransform.localPosition = originalPos; }
 
         if (shakeDuration > 0)
         {

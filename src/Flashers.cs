@@ -14,6 +14,8 @@ public class Flashers : MonoBehaviour
 
     public void CloseThem()
     {
+        // A sweep still lighting the objects stops, so none is lit after this.
+        StopAllCoroutines();
         for (int a = 0; a < FlashObjects.Length; a++)
         {
             FlashObjects[a].material = CloseMat;
@@ -25,7 +27,7 @@ public class Flashers : MonoBehaviour
     }
     /// <summary>
     /// Lights the objects one at a time, SlideTimer seconds apart; nothing turns them off except
-    /// CloseThem.
+    /// CloseThem, which also ends the sweep.
     /// </summary>
     IEnumerator Lighter()
     {   

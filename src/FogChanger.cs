@@ -80,7 +80,7 @@ private float lerpingFloat;
 					}	
 				}
 				else{
-					Daytime.SetFloat("_Blend", CurrentBlend);
+					Daytime.SetFloat("_Blend", lerpingFloat);
 					RenderSettings.fogColor = Color.Lerp(daycolor, FogColor , lerpingFloat);
 					RenderSettings.fogEndDistance = Mathf.Lerp(350,50,lerpingFloat);
 

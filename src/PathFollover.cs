@@ -357,9 +357,9 @@ public class PathFollover : MonoBehaviour {
         // straight along world forward is told to Cekil.
         if (Input.GetKey("f") || flash) {
             RaycastHit hit;
+            Farlar.SetActive(true);
             if (Physics.Raycast(transform.position, Vector3.forward, out hit))
             {
-                Farlar.SetActive(true);
 
                 if (hit.transform.root.GetComponent<AIC>())
                 {
@@ -405,12 +405,12 @@ public class PathFollover : MonoBehaviour {
         {
             roadlimit = 3;
         }
-        if (distance > roadlimit)
+        if (distance > roadlimit && !SteerCover)
         {
             ImpactSound.pitch = UnityEngine.Random.Range(.8f, 1.2f);
 
                 // Past the right edge, the car is steered left (KacmaYonu -1) and loses 5 to 14
-                // speed, since Random.Range on ints excludes the upper bound.
+                // speed once, since Random.Range on ints excludes the upper bound.
                 KacmaYonu = -1;
                 steerInput = 0;
                 SteerCover = true;
@@ -434,7 +434,7 @@ public class PathFollover : MonoBehaviour {
 
 
             }
-        else if (distance < -roadlimit)
+        else if (distance < -roadlimit && !SteerCover)
         {
             ImpactSound.pitch = UnityEngine.Random.Range(.8f, 1.2f);
 

@@ -94,8 +94,8 @@ public class RadioHudControls : MonoBehaviour {
 		PlayerPoint.text=PlayerPrefs.GetInt("Budget").ToString()+" points";
 		RoadEngine mRoadEngine=GameObject.Find("RoadEngine").GetComponent<RoadEngine>();
 		// Remaining km is the next city's distance minus whole km driven, e.g. 120 - floor(97.6) =
-		// 23.
-		nextcitykm.text=mRoadEngine.Cities[mRoadEngine.CityNumber]+" : "+(mRoadEngine.Distances[mRoadEngine.CityNumber]-Mathf.FloorToInt(mRoadEngine.mydistance))+" km";
+		// 23, and 0 once the last city is behind.
+		nextcitykm.text=mRoadEngine.Cities[mRoadEngine.CityNumber]+" : "+Mathf.Max(0,mRoadEngine.Distances[mRoadEngine.CityNumber]-Mathf.FloorToInt(mRoadEngine.mydistance))+" km";
 		drivenkm.text=Mathf.FloorToInt(mRoadEngine.mydistance).ToString();
 		earnedPoints.text=(mRoadEngine.totalPTS+GetComponent<PointCollector>().totalPoint).ToString();
 	}
@@ -273,7 +273,7 @@ public class RadioHudControls : MonoBehaviour {
 		crashTexts[0].text=PlayerPrefs.GetInt("Dias").ToString();
 
 		RoadEngine myRoadEngine=GameObject.Find("RoadEngine").GetComponent<RoadEngine>();
-		crashTexts[1].text=myRoadEngine.Cities[myRoadEngine.CityNumber]+" : "+(myRoadEngine.Distances[myRoadEngine.CityNumber]-Mathf.FloorToInt(myRoadEngine.mydistance))+" km";
+		crashTexts[1].text=myRoadEngine.Cities[myRoadEngine.CityNumber]+" : "+Mathf.Max(0,myRoadEngine.Distances[myRoadEngine.CityNumber]-Mathf.FloorToInt(myRoadEngine.mydistance))+" km";
 		crashTexts[2].text=Mathf.FloorToInt(myRoadEngine.mydistance).ToString();
 		crashTexts[3].text=(myRoadEngine.totalPTS+GetComponent<PointCollector>().totalPoint).ToString();
 		// Clearing the saved distance makes a restart after a crash begin from the chosen start

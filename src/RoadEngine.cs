@@ -231,12 +231,12 @@ public class RoadEngine : MonoBehaviour {
 	void CalculateRemeaginin()
 	{
 		// Distance sign shows every 5 km from 10 km out, then every 2 km, e.g. 15, 10, 8, 6, 4, 2,
-		// 0.
+		// 0; none once the last city is behind.
 		if (Distances [CityNumber] - mydistance >= 10 && ((Distances [CityNumber] - mydistance) % 5) == 0) {
 			TabelaObj.SetActive (true);
 			cityName.text = Cities [CityNumber];
 			cityKM.text = Mathf.FloorToInt (Distances [CityNumber] - mydistance).ToString ();
-		} else if (Distances [CityNumber] - mydistance < 10 && ((Distances [CityNumber] - mydistance) % 2) == 0)
+		} else if (Distances [CityNumber] - mydistance < 10 && Distances [CityNumber] - mydistance >= 0 && ((Distances [CityNumber] - mydistance) % 2) == 0)
 		{
 			TabelaObj.SetActive (true);
 			cityName.text = Cities [CityNumber];

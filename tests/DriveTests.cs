@@ -54,12 +54,20 @@ public class DriveTests
         Do("axis Vertical 0.5", "axis Horizontal 1", "wait 0.5");
         Assert.True(car.transform.position.x > 0.5f);
         Assert.Equal(120, Obj("SteeringWheel").transform.localEulerAngles.z, 1.0);
-        float widest = 0;
+        float widest = 0, last = car.Speed;
+        int hits = 0, drops = 0;
         for (int i = 0; i < 180; i++)
         {
+            bool inside = !car.SteerCover;
             Do("wait 0.0167");
             widest = Mathf.Max(widest, car.transform.position.x);
+            // Each time the car crosses the edge it loses speed once.
+            if (inside && car.SteerCover) hits++;
+            if (last - car.Speed > 4) drops++;
+            last = car.Speed;
         }
+        Assert.True(hits > 0);
+        Assert.Equal(hits, drops);
         // The first segment's edge is set by its own lane count.
         int lanes = Road.CurrentRoad.GetComponent<GetPath>().laner;
         float edge = lanes == 4 ? 6.75f : lanes == 3 ? 5 : 3;
@@ -106,6 +114,12 @@ public class DriveTests
         waiting.percent = 1;
         Do("wait 0.1");
         Assert.True(behind.ug.HaveAiInFront);
+        // A car that is not ahead passing through the sensor leaves the braking for the car ahead.
+        AIC passing = cars.First(a => a != behind && a != ahead && a != waiting && a.gameObject.activeSelf);
+        (passing.myRoad, passing.Path, passing.percent) = (behind.myRoad, behind.Path, 0);
+        passing.transform.position += behind.ug.transform.position - passing.transform.GetChild(0).position;
+        Do("wait 0.05");
+        Assert.True(behind.ug.HaveAiInFront);
         Do("wait 0.5");
         Assert.True(behind.speed < behind.startSpeed);
         Assert.True(ahead.RightSignal.Work);
@@ -130,6 +144,11 @@ public class DriveTests
         Assert.False(target.transform.GetChild(0).GetComponent<SphereCollider>().enabled);
         Do("wait 0.5");
         Assert.False(Shown("Farlar"));
+        // With nothing ahead the lights still come on.
+        target.gameObject.SetActive(false);
+        Car.transform.position = new Vector3(-3.4f, 0, Car.transform.position.z);
+        Do("key f");
+        Assert.True(Shown("Farlar"));
     }
 
     [Fact]
@@ -291,7 +310,13 @@ public class DriveTests
 
         Drive();
         Do("wait 1");
-        Assert.False(Get<CameraShake>("Main Camera").enabled);
+        CameraShake shake = Get<CameraShake>("Main Camera");
+        Assert.False(shake.enabled);
+        // With no camera assigned it takes the main camera and keeps that camera's rest position.
+        Do("tap HudToggle", "tap SeatButton", "hold SeatUp", "wait 0.5", "release SeatUp", "tap SeatButton");
+        (shake.camTransform, shake.worktime, shake.enabled) = (null, 0.5f, true);
+        Do("wait 0.5");
+        Assert.Equal(0.025, Obj("Main Camera").transform.localPosition.y, 0.002);
         Do("wait 1.5");
         Assert.True(Get<Image>("Fade").color.a < 1);
     }

@@ -143,6 +143,11 @@ public class MenuTests
         Assert.Same(flash.myflashers[0].CloseMat, Get<MeshRenderer>("Flasher1").material);
         Do("tap HazardIcon");
         Assert.False(flash.Work);
+        // Turned off while the lights come on one by one: the rest stay dark.
+        Do("tap HazardIcon");
+        for (int i = 0; i < 60 && Get<MeshRenderer>("Flasher0").material != flash.myflashers[0].OpenMat; i++) Do("wait 0.0167");
+        Do("tap HazardIcon", "wait 0.2");
+        Assert.Same(flash.myflashers[0].CloseMat, Get<MeshRenderer>("Flasher1").material);
 
         Vector2 icon = ((RectTransform)Obj("HazardIcon").transform).anchoredPosition;
         Do("tap HeadlightIcon", "wait 5");

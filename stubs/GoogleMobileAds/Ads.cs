@@ -116,6 +116,7 @@ namespace GoogleMobileAds.Api
     {
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { Load(); }
+        public void Destroy() { }
     }
 
     public class RewardBasedVideoAd : FullScreenAd
