@@ -40,7 +40,7 @@ public class CameraShake : MonoBehaviour
     {
         if (camTransform == null && Camera.main != null)
         {
-            camTransform = camTransform = Camera.main.transform;
+            camTransform = Camera.main.transform;
             originalPos = camTransform.localPosition;
         }
 
