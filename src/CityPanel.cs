@@ -36,9 +36,9 @@ public class CityPanel : MonoBehaviour {
                 CityUIs[x].enabled = true;
 
 
-                LevelButton i = CityUIs[x].gameObject.AddComponent(typeof(LevelButton)) as LevelButton;
-                i.prt = this;
-                i.no = x;
+                LevelButton levelButton = CityUIs[x].gameObject.AddComponent<LevelButton>();
+                levelButton.prt = this;
+                levelButton.no = x;
             }
             yield return new WaitForEndOfFrame();
         }

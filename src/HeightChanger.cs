@@ -13,7 +13,7 @@ public class HeightChanger : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        rt = GetComponent(typeof(RectTransform)) as RectTransform;
+        rt = GetComponent<RectTransform>();
         currentVal = rt.sizeDelta.y;
     }
     // Update is called once per frame

@@ -13,7 +13,7 @@ public class WidthChanger : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        rt = GetComponent(typeof(RectTransform)) as RectTransform;
+        rt = GetComponent<RectTransform>();
         currentVal = rt.sizeDelta.x;
     }
     // Update is called once per frame
