@@ -54,7 +54,7 @@ public class AIC : MonoBehaviour {
 		// Speed becomes a path fraction per second, e.g. speed 20 on a 400-unit path gives 0.05.
 		percentsPerSecond = speed / pathLength;
 
-		OffsetCalculate(myRoad.GetComponent<GetPath>().laner);
+		OffsetCalculate(myRoad.laner);
 		SpeedMtp = 1;
 
 	}
@@ -166,7 +166,7 @@ public class AIC : MonoBehaviour {
 
 	IEnumerator seritDegis(){
 		yield return new WaitForEndOfFrame();
-		OffsetCalculate(myRoad.GetComponent<GetPath>().laner);
+		OffsetCalculate(myRoad.laner);
 	}
 
 	//When car in front of this Car----------------------
@@ -184,13 +184,13 @@ public class AIC : MonoBehaviour {
 				transform.GetChild(0).GetComponent<SphereCollider>().enabled = false;
 			}
 
-			if(myRoad.GetComponent<GetPath>().laner == 4 && currentLane < 3){
+			if(myRoad.laner == 4 && currentLane < 3){
 				ChangeLane();
 			}
-			else if(myRoad.GetComponent<GetPath>().laner == 3 && currentLane < 2){
+			else if(myRoad.laner == 3 && currentLane < 2){
 				ChangeLane();
 			}
-			else if(myRoad.GetComponent<GetPath>().laner == 2 && currentLane < 1){
+			else if(myRoad.laner == 2 && currentLane < 1){
 				ChangeLane();
 			}
 			else{
@@ -212,7 +212,7 @@ public class AIC : MonoBehaviour {
 		// Moves over only when the right-side sensor counts no car.
 		if(myRight.carCount == 0){		
 			changingLane = true;
-			laneoffseter(currentLane + 1 , myRoad.GetComponent<GetPath>().laner);
+			laneoffseter(currentLane + 1 , myRoad.laner);
 			RightSignal.Work = true;
 			RightSignal.enabled = true;		
 		}
