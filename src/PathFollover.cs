@@ -304,7 +304,7 @@ public class PathFollover : MonoBehaviour {
             }
             // percent is recomputed from the car's actual position each frame rather than advanced
             // by speed.
-            percent = FindClosestEnemy();
+            percent = FindClosestPercent();
             
 
         SpeedCalculator();
@@ -312,9 +312,9 @@ public class PathFollover : MonoBehaviour {
 
         // The heading comes from a point 1% further along the path. The car's forward turns toward
         // it gradually.
-        Vector3 go = (iTween.PointOnPath(myPath, percent + .01f) - iTween.PointOnPath(myPath, percent)).normalized;
+        Vector3 heading = (iTween.PointOnPath(myPath, percent + .01f) - iTween.PointOnPath(myPath, percent)).normalized;
 
-        transform.forward = Vector3.Lerp(transform.forward, go, Time.deltaTime * 5);
+        transform.forward = Vector3.Lerp(transform.forward, heading, Time.deltaTime * 5);
 
         if (!SteerCover)
         {
@@ -472,18 +472,15 @@ public class PathFollover : MonoBehaviour {
     /// Samples about 100 points along the path in 0.01 steps and returns the percent of the one
     /// nearest the car. The result is therefore quantised to roughly 0.01.
     /// </summary>
-    public float FindClosestEnemy()
+    public float FindClosestPercent()
     {
-        
-        Transform[] trord = myPath;
-
         float ClosestPercent = 0;
        
         float distanceSqr = Mathf.Infinity;
         Vector3 position = transform.position;
         for (float i = 0; i < 1; i += 0.01f)
         {
-            float curDistanceSqr = Vector3.SqrMagnitude(position - iTween.PointOnPath(trord, i));
+            float curDistanceSqr = Vector3.SqrMagnitude(position - iTween.PointOnPath(myPath, i));
             if (curDistanceSqr < distanceSqr)
             {
                 ClosestPercent = i;
