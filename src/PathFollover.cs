@@ -329,7 +329,7 @@ public class PathFollover : MonoBehaviour {
             // is fixed at 7 instead of depending on speed.
             if (Mathf.Abs(steerInput) < .75f)
             {
-                steerInput = Mathf.Lerp(steerInput, 1 * KacmaYonu, Time.deltaTime * 10);
+                steerInput = Mathf.Lerp(steerInput, KacmaYonu, Time.deltaTime * 10);
             }
             else
             {
@@ -546,7 +546,7 @@ public class PathFollover : MonoBehaviour {
                     // 200 the offset is up to 0.06.
                     shakeAmount = 3 * Speed / 10000;
                     CamRandomp = camstartp + UnityEngine.Random.insideUnitSphere * shakeAmount * Speed / MaxSpeed;
-                    Cam.transform.localPosition = Vector3.Lerp(Cam.transform.localPosition, CamRandomp, Time.deltaTime * 1);
+                    Cam.transform.localPosition = Vector3.Lerp(Cam.transform.localPosition, CamRandomp, Time.deltaTime);
                 }
                 if (!changinggear && MotorInput > 0)
                 {
