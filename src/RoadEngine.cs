@@ -224,11 +224,11 @@ public class RoadEngine : MonoBehaviour {
 			}
 
 		}
-		CalculateRemeaginin();
+		CalculateRemaining();
 	}
 
 
-	void CalculateRemeaginin()
+	void CalculateRemaining()
 	{
 		// Distance sign shows every 5 km from 10 km out, then every 2 km, e.g. 15, 10, 8, 6, 4, 2,
 		// 0; none once the last city is behind.
