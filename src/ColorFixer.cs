@@ -43,9 +43,9 @@ public class ColorFixer : MonoBehaviour {
 		
 		if(SKyMat.GetFloat("_AtmosphereThickness") != skyvalues[ColorVal]){
 			SkyCheck = false;
-			float cum = SKyMat.GetFloat("_AtmosphereThickness");
-			cum = Mathf.MoveTowards(cum,skyvalues[ColorVal],Time.deltaTime);
-			SKyMat.SetFloat("_AtmosphereThickness",cum);
+			float thickness = SKyMat.GetFloat("_AtmosphereThickness");
+			thickness = Mathf.MoveTowards(thickness,skyvalues[ColorVal],Time.deltaTime);
+			SKyMat.SetFloat("_AtmosphereThickness",thickness);
 		}
 		else{
 			SkyCheck = true;
