@@ -28,9 +28,8 @@ public class FollowMotionPath : MonoBehaviour {
 			}
 			
 		}
-		Vector3 vel = motionPath.PointOnNormalizedPath(pos);
 		Vector3 normal = motionPath.NormalOnNormalizedPath(pos);
-		transform.position = vel;
+		transform.position = motionPath.PointOnNormalizedPath(pos);
 		transform.forward = speed > 0 ? normal : -normal;
 	}
 }
