@@ -9,8 +9,6 @@ public class Flashers : MonoBehaviour
     public Material CloseMat;
     public MeshRenderer[] FlashObjects;
     public float SlideTimer, WaitTimer;
-    private float timer;
-    private bool once;
 
     public void CloseThem()
     {

@@ -3,7 +3,6 @@ using UnityEngine;
 public class GetPath : MonoBehaviour {
 
     public Transform[] Path;
-    bool once;
     public int laner;
     void Start()
     {

@@ -4,8 +4,6 @@ using UnityEngine;
 public class InGameAchivementer : MonoBehaviour
 {
 
-    static System.Action<bool> fv;
-
     /// <summary>
     /// Only an authenticated user gets both the report and the local flag.
     /// </summary>

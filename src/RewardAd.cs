@@ -7,8 +7,6 @@ using System;
 public class RewardAd : MonoBehaviour {
 	private RewardBasedVideoAd rewardBasedVideo;
 	public GameObject ToggleButtons;
-	private bool LoadOnce;
-	private float tryTimer;
 	private int tip;
 
 	// Use this for initialization

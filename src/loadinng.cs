@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 public class loadinng : MonoBehaviour
 {
 
-    private float progress;
     public Transform Needle;
 
     void Start()
